@@ -1,0 +1,28 @@
+using UnityEngine;
+
+[System.Serializable]
+public class T_Avatar_Trigger : MonoBehaviour
+{
+    public GameObject pu_manager;
+    
+    public T_Avatar_Trigger() {
+    }
+    
+    public virtual void OnTriggerStay(Collider other)
+    {
+        // The tag picks which influence routine runs. The collider's name must parse as an integer
+        // index, or Convert.ToInt32 throws on every physics step the trigger overlaps.
+        if (other.tag == "Oeuf") {
+            ((T_Main_Script)(pu_manager.GetComponent(typeof(T_Main_Script)))).Calcul_Influence_Oeuf(System.Convert.ToInt32(other.name));
+        }
+        else {
+            if (other.tag == "Etre") {
+                ((T_Main_Script)(pu_manager.GetComponent(typeof(T_Main_Script)))).Calcul_Influence_Etre(System.Convert.ToInt32(other.name));
+            }
+        }
+    }
+    
+    public virtual void Main()
+    {
+    }
+}
