@@ -13,11 +13,11 @@ public class T_Avatar_Trigger : MonoBehaviour
         // The tag picks which influence routine runs. The collider's name must parse as an integer
         // index, or Convert.ToInt32 throws on every physics step the trigger overlaps.
         if (other.tag == "Oeuf") {
-            ((T_Main_Script)(pu_manager.GetComponent(typeof(T_Main_Script)))).Calcul_Influence_Oeuf(System.Convert.ToInt32(other.name));
+            ((Main_Script)(pu_manager.GetComponent(typeof(Main_Script)))).Calcul_Influence_Oeuf(System.Convert.ToInt32(other.name));
         }
         else {
             if (other.tag == "Etre") {
-                ((T_Main_Script)(pu_manager.GetComponent(typeof(T_Main_Script)))).Calcul_Influence_Etre(System.Convert.ToInt32(other.name));
+                ((Main_Script)(pu_manager.GetComponent(typeof(Main_Script)))).Calcul_Influence_Etre(System.Convert.ToInt32(other.name));
             }
         }
     }

@@ -53,17 +53,17 @@ public class T_GUI_Menu_Pause : MonoBehaviour
             if (name_pause == "Button_Pause") {
                 // The current speed is saved before it is zeroed, so that resuming restores the
                 // speed chosen on the speed bar instead of 1.0.
-                T_Main_Script.s_vitesse = Time.timeScale;
+                Main_Script.s_vitesse = Time.timeScale;
                 Time.timeScale = 0;
-                T_Main_Script.s_pause = true;
-                ((T_Main_Script)(GameObject.Find("_Manager").GetComponent(typeof(T_Main_Script)))).Affichage_Pause();
+                Main_Script.s_pause = true;
+                ((Main_Script)(GameObject.Find("_Manager").GetComponent(typeof(Main_Script)))).Affichage_Pause();
             }
             else {
                 {
                     System.String name_resume = button_name;
                     if (name_resume == "Button_Resume") {
                         // This restores the speed saved at pause time.
-                        Time.timeScale = T_Main_Script.s_vitesse;
+                        Time.timeScale = Main_Script.s_vitesse;
                         Main_Script.s_pause = false;
                     }
                     else {

@@ -1,0 +1,95 @@
+using System.Linq;
+
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in keeps its state in statics, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts the game level as the example does and drives it with taps, the mouse and frames.
+/// </summary>
+public class Scene_Tests {
+    public Scene_Tests() {
+        Main_Manager.s_mm_choix_couleur = 0;
+        Program.Demarrer(false);
+    }
+
+    private static string[] Textures_Vitesse() {
+        return Enumerable.Range(1, 5).Select(v_i => Program.Composant<GUITexture>("GUITexture_Barre_Vitesse_" + v_i).texture.name).ToArray();
+    }
+
+    private static Touch Touche(float p_x, float p_y, int p_tap_count = 1) {
+        return new Touch { phase = TouchPhase.Ended, tapCount = p_tap_count, position = new Vector2(p_x, p_y) };
+    }
+
+    [Fact]
+    public void Audio_Clic_Avatar_plays_repulse_attract_or_replays() {
+        Audio_Clic_Avatar v_clic = Program.Composant<Audio_Clic_Avatar>("Avatar");
+        v_clic.Play_Sound(0);
+        v_clic.Play_Sound(1);
+        v_clic.Play_Sound(7);
+        Assert.Equal(new[] { "Fx_Repulse", "Fx_Attract", "Fx_Attract" }, v_clic.audio.played.Select(v_clip => v_clip.name));
+    }
+
+    [Fact]
+    public void Speed_bar_sets_time_scale_and_lights_the_tapped_button() {
+        Program.Tap("GUITexture_Barre_Vitesse_5");
+        Assert.Equal(3f, Time.timeScale);
+        Assert.Equal(new[] { "Vitesse_Off_bbg_0", "Vitesse_Off_bbg_1", "Vitesse_Off_bbg_2", "Vitesse_Off_bbg_3", "Vitesse_On_bbg_4" }, Textures_Vitesse());
+
+        Main_Manager.s_mm_choix_couleur = 1;
+        Program.Demarrer(false);
+        Program.Tap("GUITexture_Barre_Vitesse_1");
+        Assert.Equal(0.25f, Time.timeScale);
+        Assert.Equal("Vitesse_On_wbg_0", Textures_Vitesse()[0]);
+    }
+
+    [Fact]
+    public void Speed_bar_ignores_pause_misses_disabled_buttons_double_taps_and_two_fingers() {
+        Program.Tap("GUITexture_Barre_Vitesse_3");
+        string[] v_lit_3 = Textures_Vitesse();
+        Main_Script.s_pause = true;
+        Program.Tap("GUITexture_Barre_Vitesse_5");
+        Main_Script.s_pause = false;
+        Program.Toucher(Touche(790f, 10f));
+        Program.Composant<GUITexture>("GUITexture_Barre_Vitesse_5").enabled = false;
+        Program.Tap("GUITexture_Barre_Vitesse_5");
+        Program.Composant<GUITexture>("GUITexture_Barre_Vitesse_5").enabled = true;
+        Program.Toucher(Touche(275f, 565f, 2));
+        Program.Toucher(Touche(275f, 565f), Touche(275f, 565f));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(v_lit_3, Textures_Vitesse());
+    }
+
+    [Fact]
+    public void T_speed_bar_sets_half_speed_on_button_2() {
+        Program.Demarrer(true);
+        Program.Tap("GUITexture_Barre_Vitesse_2");
+        Assert.Equal(0.5f, Time.timeScale);
+        Assert.Equal("Vitesse_On_bbg_1", Textures_Vitesse()[1]);
+    }
+
+    [Fact]
+    public void T_pause_menu_pauses_and_resumes_at_the_chosen_speed() {
+        Program.Demarrer(true);
+        Program.Tap("GUITexture_Barre_Vitesse_4");
+        Program.Tap("Button_Pause");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(Main_Script.s_pause);
+        Program.Tap("Button_Resume");
+        Assert.Equal(2f, Time.timeScale);
+        Assert.False(Main_Script.s_pause);
+    }
+
+    [Fact]
+    public void Avatar_trigger_draws_the_eggs_and_beings_inside_it() {
+        Program.Composant<Transform>("Avatar").position = new Vector3(3f, 0f, 0f);
+        Input.mousePosition = new Vector3(580f, 300f, 0f);
+        Program.Attendre(0.5f);
+        Main_Script v_main = Program.Composant<Main_Script>("_Manager");
+        Assert.Equal(3.5f, v_main.pu_tab_oeufs[0].transform.position.x, 2);
+        Assert.Equal(1.5f, v_main.pu_tab_etres[0].transform.position.z, 2);
+        Assert.Equal(new Vector3(5f, 0f, -3f), v_main.pu_tab_oeufs[2].transform.position);
+    }
+}
