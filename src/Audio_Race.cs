@@ -25,11 +25,9 @@ public class Audio_Race : MonoBehaviour {
 	Sinon, relancer chanson de 21.333 secondes (en balancant la nouvelle chanson si besoin)
 	*/
     public virtual void Start() {
+        StartCoroutine(this.Gestion_Son());
     }
 
-    /// <summary>
-    /// Nothing in this class starts this coroutine; Start is empty.
-    /// </summary>
     public virtual IEnumerator Gestion_Son() {
         //secu: ajout d'un delai pour éviter les bug de lancement des sons
         yield return new WaitForSeconds(0.5f);

@@ -26,7 +26,7 @@ public class Audio_Saturation : MonoBehaviour {
 	*/
 
     public virtual void Start() {
-        // Unlike Audio_Race, this music starts on its own when the object starts.
+        // Like Audio_Race, this music starts on its own when the object starts.
         StartCoroutine(this.Gestion_Son());
     }
 

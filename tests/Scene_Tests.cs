@@ -92,4 +92,20 @@ public class Scene_Tests {
         Assert.Equal(1.5f, v_main.pu_tab_etres[0].transform.position.z, 2);
         Assert.Equal(new Vector3(5f, 0f, -3f), v_main.pu_tab_oeufs[2].transform.position);
     }
+
+    [Fact]
+    public void Race_music_starts_then_follows_the_races_alive_at_each_loop_end() {
+        AudioSource v_source = Program.Composant<AudioSource>("Audio_Race");
+        Program.Attendre(0.4f);
+        Assert.Empty(v_source.played);
+        Program.Attendre(0.2f);
+        Assert.Equal(new[] { "Loop_Race_1" }, v_source.played.Select(v_clip => v_clip.name));
+        Program.Attendre(21.2f);
+        Assert.Single(v_source.played);
+        Program.Attendre(0.2f);
+        Assert.Equal(new[] { "Loop_Race_1", "Loop_Race_2" }, v_source.played.Select(v_clip => v_clip.name));
+
+        Audio_Race v_race = Program.Composant<Audio_Race>("Audio_Race");
+        Assert.Equal(new[] { 0, 0, 0, 0, 1, 1, 2, 2, 3, 0 }, Enumerable.Range(0, 10).Select(v_race.Find_Next_Loop));
+    }
 }
