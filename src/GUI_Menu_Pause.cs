@@ -39,15 +39,16 @@ public class GUI_Menu_Pause : MonoBehaviour {
         switch(v_name) {
         case "Button_Pause":
             // Setting timeScale to 0 freezes every timer driven by deltaTime until something
-            // restores it.
+            // restores it; the speed is kept for the resume.
+            Main_Script.s_vitesse = Time.timeScale;
             Time.timeScale = 0f;
             Main_Script.s_pause = true;
             //Affichage du texte Pause
             ((Main_Script)GameObject.Find("_Manager").GetComponent(typeof(Main_Script))).Affichage_Pause();
             break;
         case "Button_Resume":
-            // Resume clears the flag but leaves timeScale at 0; time only runs again once
-            // timeScale is set elsewhere.
+            // Resume clears the flag and gives back the speed kept at pause time.
+            Time.timeScale = Main_Script.s_vitesse;
             Main_Script.s_pause = false;
             break;
         case "Button_Restart":

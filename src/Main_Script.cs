@@ -33,6 +33,14 @@ public class Main_Script : MonoBehaviour {
 
     public virtual void Start() {
         s_partie = new Partie(this.pu_nbr_race, this.pu_saturation_strate, this.pu_tab_texture_strate_blink, this.pu_tab_texture_strate_explosion);
+        // s_pause outlives a level load, so a level restarted from the pause menu would begin paused.
+        s_pause = false;
+    }
+
+    public virtual void Update() {
+        if(!s_pause) {
+            this.pu_texte_pause.enabled = false;
+        }
     }
 
     public virtual void Affichage_Pause() {

@@ -108,4 +108,41 @@ public class Scene_Tests {
         Audio_Race v_race = Program.Composant<Audio_Race>("Audio_Race");
         Assert.Equal(new[] { 0, 0, 0, 0, 1, 1, 2, 2, 3, 0 }, Enumerable.Range(0, 10).Select(v_race.Find_Next_Loop));
     }
+
+    [Fact]
+    public void Pause_menu_pauses_resumes_restarts_and_leaves_for_the_main_menu() {
+        string[] v_boutons = { "Button_Pause", "Button_Resume", "Button_Restart", "Button_Main_Menu" };
+        Main_Manager.s_mm_choix_couleur = 1;
+        Program.Demarrer(false);
+        Program.Attendre(Program.FRAME);
+        Assert.All(v_boutons, v_nom => Assert.Equal(v_nom + "_Off_wbg", Program.Composant<GUITexture>(v_nom).texture.name));
+        Main_Manager.s_mm_choix_couleur = 0;
+        Program.Demarrer(false);
+        Program.Attendre(Program.FRAME);
+        Assert.All(v_boutons, v_nom => Assert.Equal(v_nom + "_Off_bbg", Program.Composant<GUITexture>(v_nom).texture.name));
+
+        GUITexture v_texte = Program.Composant<GUITexture>("Texte_Pause");
+        Program.Tap("GUITexture_Barre_Vitesse_4");
+        Program.Tap("Button_Pause");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(Main_Script.s_pause);
+        Assert.True(v_texte.enabled);
+        Program.Tap("Button_Resume");
+        Assert.Equal(2f, Time.timeScale);
+        Assert.False(Main_Script.s_pause);
+        Program.Attendre(Program.FRAME);
+        Assert.False(v_texte.enabled);
+
+        GameObject v_manager = GameObject.Find("_Manager");
+        Program.Tap("Button_Pause");
+        Program.Tap("Button_Restart");
+        Program.Attendre(Program.FRAME);
+        Assert.Equal(Niveau_Jeu.NIVEAU_JEU, Application.loadedLevel);
+        Assert.NotSame(v_manager, GameObject.Find("_Manager"));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(Main_Script.s_pause);
+        Program.Tap("Button_Main_Menu");
+        Assert.Equal(Niveau_Jeu.NIVEAU_MENU, Application.loadedLevel);
+        Assert.Empty(Engine.objects);
+    }
 }
