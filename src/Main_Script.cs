@@ -38,6 +38,15 @@ public class Main_Script : MonoBehaviour {
     }
 
     public virtual void Update() {
+        // deltaTime follows the speed bar and is 0 in pause.
+        s_partie.Ajout_Saturation(Time.deltaTime);
+        if(s_partie.Get_Saturation() >= s_partie.Get_Saturation_Next_Strate() && this.pu_strate.Get_Etat_Transition() == 0) {
+            this.pu_strate.Set_Etat_Transition(1);
+        }
+        if(this.pu_strate.Get_Etat_Transition() == 2) {
+            s_partie.Passage_Strate_Suivante();
+            this.pu_strate.Set_Etat_Transition(0);
+        }
         if(!s_pause) {
             this.pu_texte_pause.enabled = false;
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 
 using UnityEngine;
@@ -144,5 +145,42 @@ public class Scene_Tests {
         Program.Tap("Button_Main_Menu");
         Assert.Equal(Niveau_Jeu.NIVEAU_MENU, Application.loadedLevel);
         Assert.Empty(Engine.objects);
+    }
+
+    [Fact]
+    public void Strate_fills_with_scaled_time_then_blinks_explodes_and_passes_to_the_next_race() {
+        StrateTransitionAnimator v_strate = Program.Composant<StrateTransitionAnimator>("Strate");
+        Program.Tap("GUITexture_Barre_Vitesse_5");
+        Program.Attendre(1f);
+        Assert.Equal(3f, Main_Script.s_partie.Get_Saturation(), 1);
+
+        List<string> v_textures = new List<string>();
+        for(int v_race = 1; v_race <= 2; v_race++) {
+            for(int v_frame = 0; v_frame < 6000 && Main_Script.s_partie.Get_Next_Race() != v_race; v_frame++) {
+                Engine.Step(Program.FRAME);
+                string v_texture = v_strate.renderer.material.GetTexture("_MainTex").name;
+                if(v_texture != v_textures.LastOrDefault())
+                    v_textures.Add(v_texture);
+            }
+            Assert.True(Main_Script.s_partie.Get_Saturation() < 0.1f);
+            Assert.Equal(0, v_strate.Get_Etat_Transition());
+        }
+        Assert.Equal(new[] { "Strate", "Strate_Blink_1", "Strate_Blink_0", "Strate_Blink_1", "Strate_Blink_0", "Strate_Blink_1", "Strate_Blink_0", "Strate_Blink_1",
+            "Strate_Explosion_0", "Strate_Explosion_1", "Strate_Explosion_2",
+            "Strate_Blink_3", "Strate_Blink_2", "Strate_Blink_3", "Strate_Blink_2", "Strate_Blink_3", "Strate_Blink_2", "Strate_Blink_3",
+            "Strate_Explosion_3", "Strate_Explosion_4", "Strate_Explosion_5" }, v_textures);
+    }
+
+    [Fact]
+    public void Saturation_music_follows_the_fill_ratio_at_each_loop_end() {
+        AudioSource v_source = Program.Composant<AudioSource>("Audio_Saturation");
+        Program.Tap("GUITexture_Barre_Vitesse_5");
+        Program.Attendre(37f);
+        Assert.Equal(new[] { "Loop_Saturation_1", "Loop_Saturation_1", "Loop_Saturation_2", "Loop_Saturation_3", "Loop_Saturation_3", "Loop_Saturation_4" },
+            v_source.played.Select(v_clip => v_clip.name));
+
+        Audio_Saturation v_saturation = Program.Composant<Audio_Saturation>("Audio_Saturation");
+        Assert.Equal(new[] { 1, 2, 3, 0, 3 }, new[] { v_saturation.Find_Next_Loop(30f, 120f), v_saturation.Find_Next_Loop(60f, 120f),
+            v_saturation.Find_Next_Loop(90f, 120f), v_saturation.Find_Next_Loop(0f, 0f), v_saturation.Find_Next_Loop(5f, 0f) });
     }
 }
