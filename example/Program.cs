@@ -16,6 +16,8 @@ public static class Program {
     public static void Main() {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Demarrer(false);
+        // The level's first frame runs before any command.
+        Engine.Step(FRAME);
         string v_ligne;
         while((v_ligne = Console.ReadLine()) != null) {
             string[] v_mots = v_ligne.Split(' ', StringSplitOptions.RemoveEmptyEntries);

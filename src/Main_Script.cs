@@ -47,6 +47,7 @@ public class Main_Script : MonoBehaviour {
             s_partie.Passage_Strate_Suivante();
             this.pu_strate.Set_Etat_Transition(0);
         }
+        T_Camera_RC.s_move_allowed = !s_pause;
         if(!s_pause) {
             this.pu_texte_pause.enabled = false;
         }

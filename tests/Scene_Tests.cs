@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -85,7 +86,6 @@ public class Scene_Tests {
 
     [Fact]
     public void Avatar_trigger_draws_the_eggs_and_beings_inside_it() {
-        Program.Composant<Transform>("Avatar").position = new Vector3(3f, 0f, 0f);
         Input.mousePosition = new Vector3(580f, 300f, 0f);
         Program.Attendre(0.5f);
         Main_Script v_main = Program.Composant<Main_Script>("_Manager");
@@ -182,5 +182,25 @@ public class Scene_Tests {
         Audio_Saturation v_saturation = Program.Composant<Audio_Saturation>("Audio_Saturation");
         Assert.Equal(new[] { 1, 2, 3, 0, 3 }, new[] { v_saturation.Find_Next_Loop(30f, 120f), v_saturation.Find_Next_Loop(60f, 120f),
             v_saturation.Find_Next_Loop(90f, 120f), v_saturation.Find_Next_Loop(0f, 0f), v_saturation.Find_Next_Loop(5f, 0f) });
+    }
+
+    private static (float, float, float) Arrondi(Vector3 p_position) {
+        return (MathF.Round(p_position.x, 3), MathF.Round(p_position.y, 3), MathF.Round(p_position.z, 3));
+    }
+
+    [Fact]
+    public void Cursor_goes_to_the_ground_under_the_mouse_while_the_game_is_not_paused() {
+        Transform v_avatar = Program.Composant<Transform>("Avatar");
+        Input.mousePosition = new Vector3(460f, 420f, 0f);
+        Program.Attendre(0.1f);
+        Assert.Equal((1f, 0f, 2f), Arrondi(v_avatar.position));
+        // Over egg 0, whose box on layer 0 stands above the ground.
+        Input.mousePosition = new Vector3(640f, 300f, 0f);
+        Program.Attendre(0.1f);
+        Assert.Equal((4f, 0f, 0f), Arrondi(v_avatar.position));
+        Program.Tap("Button_Pause");
+        Input.mousePosition = new Vector3(100f, 100f, 0f);
+        Program.Attendre(0.1f);
+        Assert.Equal((4f, 0f, 0f), Arrondi(v_avatar.position));
     }
 }
