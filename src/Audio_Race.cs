@@ -36,10 +36,9 @@ public class Audio_Race : MonoBehaviour {
         // The game state is only checked between loops, so music stops at the end of the current
         // loop, not right when the game ends.
         while(Main_Script.s_partie.Get_Etat_Partie()) {
-            // pr_timer counts scaled time, so loop length follows game speed while the clip plays
-            // in real time.
+            // The clip plays in real time, so pr_timer counts real time whatever the game speed.
             while(this.pr_timer > 0) {
-                this.pr_timer -= Time.deltaTime;
+                this.pr_timer -= Time.unscaledDeltaTime;
                 yield return null;
             }
             int v_next_loop = Find_Next_Loop(Main_Script.s_partie.Get_Nbr_Race_Alive());

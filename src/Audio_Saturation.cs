@@ -37,8 +37,9 @@ public class Audio_Saturation : MonoBehaviour {
         Play_Sound(0);
         // Checked only once a loop has ended, so the last loop finishes after the game ends.
         while(Main_Script.s_partie.Get_Etat_Partie()) {
+            // The clip plays in real time, so its timer counts real time whatever the game speed.
             while(this.pr_timer > 0) {
-                this.pr_timer -= Time.deltaTime;
+                this.pr_timer -= Time.unscaledDeltaTime;
                 yield return null;
             }
             // The choice is made only at a loop boundary, so a level change is heard up to one

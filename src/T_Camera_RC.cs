@@ -18,10 +18,11 @@ public class T_Camera_RC : MonoBehaviour
             Ray ray = this.camera.ScreenPointToRay(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
             RaycastHit hit = new RaycastHit();
             // The mask 1 << 8 limits the ray to layer 8 within 20 units, so only objects on that
-            // layer can place the cursor.
+            // layer can place the cursor; when the ray misses, the cursor stays where it is.
             int layer = (1 << 8);
-            Physics.Raycast(ray, out hit, 20.0f, layer);
-            pu_cursor.transform.position = hit.point;
+            if (Physics.Raycast(ray, out hit, 20.0f, layer)) {
+                pu_cursor.transform.position = hit.point;
+            }
         }
     }
     

@@ -138,6 +138,7 @@ namespace UnityEngine {
 
         public static void Step(float p_real_seconds) {
             frameCount++;
+            Time.unscaledDeltaTime = p_real_seconds;
             Time.deltaTime = p_real_seconds * Time.timeScale;
             time += Time.deltaTime;
             List<MonoBehaviour> v_behaviours = objects.SelectMany(v_object => v_object.components).OfType<MonoBehaviour>().ToList();

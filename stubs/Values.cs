@@ -85,6 +85,9 @@ namespace UnityEngine {
 
         /// <summary>The frame's real step times timeScale.</summary>
         public static float deltaTime { get; internal set; }
+
+        /// <summary>The frame's real step, whatever timeScale is.</summary>
+        public static float unscaledDeltaTime { get; internal set; }
     }
 
     public static class Application {

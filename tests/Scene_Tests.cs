@@ -101,6 +101,7 @@ public class Scene_Tests {
         Assert.Empty(v_source.played);
         Program.Attendre(0.2f);
         Assert.Equal(new[] { "Loop_Race_1" }, v_source.played.Select(v_clip => v_clip.name));
+        Program.Tap("GUITexture_Barre_Vitesse_5");
         Program.Attendre(21.2f);
         Assert.Single(v_source.played);
         Program.Attendre(0.2f);
@@ -175,9 +176,9 @@ public class Scene_Tests {
     public void Saturation_music_follows_the_fill_ratio_at_each_loop_end() {
         AudioSource v_source = Program.Composant<AudioSource>("Audio_Saturation");
         Program.Tap("GUITexture_Barre_Vitesse_5");
-        Program.Attendre(37f);
-        Assert.Equal(new[] { "Loop_Saturation_1", "Loop_Saturation_1", "Loop_Saturation_2", "Loop_Saturation_3", "Loop_Saturation_3", "Loop_Saturation_4" },
-            v_source.played.Select(v_clip => v_clip.name));
+        // The loops last 21.333 real seconds at any speed: at 3 the strate is 64.5 of 120 when the first ends.
+        Program.Attendre(22f);
+        Assert.Equal(new[] { "Loop_Saturation_1", "Loop_Saturation_3" }, v_source.played.Select(v_clip => v_clip.name));
 
         Audio_Saturation v_saturation = Program.Composant<Audio_Saturation>("Audio_Saturation");
         Assert.Equal(new[] { 1, 2, 3, 0, 3 }, new[] { v_saturation.Find_Next_Loop(30f, 120f), v_saturation.Find_Next_Loop(60f, 120f),
@@ -196,6 +197,10 @@ public class Scene_Tests {
         Assert.Equal((1f, 0f, 2f), Arrondi(v_avatar.position));
         // Over egg 0, whose box on layer 0 stands above the ground.
         Input.mousePosition = new Vector3(640f, 300f, 0f);
+        Program.Attendre(0.1f);
+        Assert.Equal((4f, 0f, 0f), Arrondi(v_avatar.position));
+        // Off the 40-unit ground, where the ray meets nothing.
+        Input.mousePosition = new Vector3(2000f, 300f, 0f);
         Program.Attendre(0.1f);
         Assert.Equal((4f, 0f, 0f), Arrondi(v_avatar.position));
         Program.Tap("Button_Pause");
