@@ -55,129 +55,105 @@ public class T_GUI_Barre_Vitesse : MonoBehaviour
     /// </summary>
     public virtual void Gestion_Bouton_Vitesse()
     {
-        System.String button_name = gameObject.name;
-        {
-            System.String name_speed_1 = button_name;
-            // The name strings must match the scene's GameObject names exactly. If a button is
-            // renamed, its taps are silently ignored.
-            if (name_speed_1 == "GUITexture_Barre_Vitesse_1") {
-                pr_vitesse_jeu = 1;
-                Time.timeScale = 0.250f;
-                // A value of 0 selects the textures for the dark background theme. Any other value
-                // selects the light background set.
-                if (Main_Manager.s_mm_choix_couleur == 0) {
-                    // pu_tab_boutons_vitesse and every texture array are indexed by button
-                    // position 0 to 4. Each array therefore needs at least five entries in the
-                    // same order, or this throws IndexOutOfRange.
-                    pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_On_bbg[0];
-                    pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_bbg[1];
-                    pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_bbg[2];
-                    pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_bbg[3];
-                    pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_bbg[4];
-                }
-                else {
-                    pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_On_wbg[0];
-                    pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_wbg[1];
-                    pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_wbg[2];
-                    pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_wbg[3];
-                    pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_wbg[4];
-                }
+        string button_name = gameObject.name;
+        // The name strings must match the scene's GameObject names exactly. If a button is
+        // renamed, its taps are silently ignored.
+        if (button_name == "GUITexture_Barre_Vitesse_1") {
+            pr_vitesse_jeu = 1;
+            Time.timeScale = 0.250f;
+            // A value of 0 selects the textures for the dark background theme. Any other value
+            // selects the light background set.
+            if (Main_Manager.s_mm_choix_couleur == 0) {
+                // pu_tab_boutons_vitesse and every texture array are indexed by button
+                // position 0 to 4. Each array therefore needs at least five entries in the
+                // same order, or this throws IndexOutOfRange.
+                pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_On_bbg[0];
+                pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_bbg[1];
+                pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_bbg[2];
+                pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_bbg[3];
+                pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_bbg[4];
             }
             else {
-                {
-                    System.String name_speed_2 = button_name;
-                    if (name_speed_2 == "GUITexture_Barre_Vitesse_2") {
-                        pr_vitesse_jeu = 2;
-                        Time.timeScale = 0.5f;
-                        if (Main_Manager.s_mm_choix_couleur == 0) {
-                            pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_bbg[0];
-                            pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_On_bbg[1];
-                            pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_bbg[2];
-                            pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_bbg[3];
-                            pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_bbg[4];
-                        }
-                        else {
-                            pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_wbg[0];
-                            pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_On_wbg[1];
-                            pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_wbg[2];
-                            pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_wbg[3];
-                            pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_wbg[4];
-                        }
-                    }
-                    else {
-                        {
-                            System.String name_speed_3 = button_name;
-                            if (name_speed_3 == "GUITexture_Barre_Vitesse_3") {
-                                pr_vitesse_jeu = 3;
-                                // A scale of 1.0 is real time, the same as the default level 3.
-                                Time.timeScale = 1.0f;
-                                if (Main_Manager.s_mm_choix_couleur == 0) {
-                                    pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_bbg[0];
-                                    pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_bbg[1];
-                                    pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_On_bbg[2];
-                                    pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_bbg[3];
-                                    pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_bbg[4];
-                                }
-                                else {
-                                    pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_wbg[0];
-                                    pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_wbg[1];
-                                    pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_On_wbg[2];
-                                    pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_wbg[3];
-                                    pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_wbg[4];
-                                }
-                            }
-                            else {
-                                {
-                                    System.String name_speed_4 = button_name;
-                                    if (name_speed_4 == "GUITexture_Barre_Vitesse_4") {
-                                        pr_vitesse_jeu = 4;
-                                        Time.timeScale = 2.0f;
-                                        if (Main_Manager.s_mm_choix_couleur == 0) {
-                                            pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_bbg[0];
-                                            pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_bbg[1];
-                                            pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_bbg[2];
-                                            pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_On_bbg[3];
-                                            pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_bbg[4];
-                                        }
-                                        else {
-                                            pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_wbg[0];
-                                            pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_wbg[1];
-                                            pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_wbg[2];
-                                            pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_On_wbg[3];
-                                            pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_wbg[4];
-                                        }
-                                    }
-                                    else {
-                                        {
-                                            System.String name_speed_5 = button_name;
-                                            if (name_speed_5 == "GUITexture_Barre_Vitesse_5") {
-                                                pr_vitesse_jeu = 5;
-                                                // A scale of 3.0 makes physics and
-                                                // Time.deltaTime-driven motion advance three times
-                                                // per real second.
-                                                Time.timeScale = 3.0f;
-                                                if (Main_Manager.s_mm_choix_couleur == 0) {
-                                                    pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_bbg[0];
-                                                    pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_bbg[1];
-                                                    pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_bbg[2];
-                                                    pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_bbg[3];
-                                                    pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_On_bbg[4];
-                                                }
-                                                else {
-                                                    pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_wbg[0];
-                                                    pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_wbg[1];
-                                                    pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_wbg[2];
-                                                    pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_wbg[3];
-                                                    pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_On_wbg[4];
-                                                }
-                                            }
-                                        }
-                                    }
-                                }
-                            }
-                        }
-                    }
-                }
+                pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_On_wbg[0];
+                pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_wbg[1];
+                pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_wbg[2];
+                pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_wbg[3];
+                pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_wbg[4];
+            }
+        }
+        else if (button_name == "GUITexture_Barre_Vitesse_2") {
+            pr_vitesse_jeu = 2;
+            Time.timeScale = 0.5f;
+            if (Main_Manager.s_mm_choix_couleur == 0) {
+                pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_bbg[0];
+                pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_On_bbg[1];
+                pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_bbg[2];
+                pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_bbg[3];
+                pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_bbg[4];
+            }
+            else {
+                pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_wbg[0];
+                pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_On_wbg[1];
+                pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_wbg[2];
+                pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_wbg[3];
+                pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_wbg[4];
+            }
+        }
+        else if (button_name == "GUITexture_Barre_Vitesse_3") {
+            pr_vitesse_jeu = 3;
+            // A scale of 1.0 is real time, the same as the default level 3.
+            Time.timeScale = 1.0f;
+            if (Main_Manager.s_mm_choix_couleur == 0) {
+                pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_bbg[0];
+                pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_bbg[1];
+                pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_On_bbg[2];
+                pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_bbg[3];
+                pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_bbg[4];
+            }
+            else {
+                pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_wbg[0];
+                pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_wbg[1];
+                pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_On_wbg[2];
+                pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_wbg[3];
+                pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_wbg[4];
+            }
+        }
+        else if (button_name == "GUITexture_Barre_Vitesse_4") {
+            pr_vitesse_jeu = 4;
+            Time.timeScale = 2.0f;
+            if (Main_Manager.s_mm_choix_couleur == 0) {
+                pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_bbg[0];
+                pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_bbg[1];
+                pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_bbg[2];
+                pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_On_bbg[3];
+                pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_bbg[4];
+            }
+            else {
+                pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_wbg[0];
+                pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_wbg[1];
+                pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_wbg[2];
+                pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_On_wbg[3];
+                pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_Off_wbg[4];
+            }
+        }
+        else if (button_name == "GUITexture_Barre_Vitesse_5") {
+            pr_vitesse_jeu = 5;
+            // A scale of 3.0 makes physics and Time.deltaTime-driven motion advance three times per
+            // real second.
+            Time.timeScale = 3.0f;
+            if (Main_Manager.s_mm_choix_couleur == 0) {
+                pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_bbg[0];
+                pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_bbg[1];
+                pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_bbg[2];
+                pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_bbg[3];
+                pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_On_bbg[4];
+            }
+            else {
+                pu_tab_boutons_vitesse[0].texture = pu_texture_bouton_Off_wbg[0];
+                pu_tab_boutons_vitesse[1].texture = pu_texture_bouton_Off_wbg[1];
+                pu_tab_boutons_vitesse[2].texture = pu_texture_bouton_Off_wbg[2];
+                pu_tab_boutons_vitesse[3].texture = pu_texture_bouton_Off_wbg[3];
+                pu_tab_boutons_vitesse[4].texture = pu_texture_bouton_On_wbg[4];
             }
         }
     }

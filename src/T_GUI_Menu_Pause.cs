@@ -47,38 +47,25 @@ public class T_GUI_Menu_Pause : MonoBehaviour
     /// </summary>
     public virtual void Gestion_Bouton_Pause()
     {
-        System.String button_name = gameObject.name;
-        {
-            System.String name_pause = button_name;
-            if (name_pause == "Button_Pause") {
-                // The current speed is saved before it is zeroed, so that resuming restores the
-                // speed chosen on the speed bar instead of 1.0.
-                Main_Script.s_vitesse = Time.timeScale;
-                Time.timeScale = 0;
-                Main_Script.s_pause = true;
-                ((Main_Script)(GameObject.Find("_Manager").GetComponent(typeof(Main_Script)))).Affichage_Pause();
-            }
-            else {
-                {
-                    System.String name_resume = button_name;
-                    if (name_resume == "Button_Resume") {
-                        // This restores the speed saved at pause time.
-                        Time.timeScale = Main_Script.s_vitesse;
-                        Main_Script.s_pause = false;
-                    }
-                    else {
-                        {
-                            System.String name_main_menu = button_name;
-                            if (name_main_menu == "Button_Main_Menu") {
-                                // Time.timeScale is global and survives a level load, so it is
-                                // reset here or the menu would stay frozen at 0.
-                                Time.timeScale = 1.0f;
-                                Application.LoadLevel(1);
-                            }
-                        }
-                    }
-                }
-            }
+        string button_name = gameObject.name;
+        if (button_name == "Button_Pause") {
+            // The current speed is saved before it is zeroed, so that resuming restores the
+            // speed chosen on the speed bar instead of 1.0.
+            Main_Script.s_vitesse = Time.timeScale;
+            Time.timeScale = 0;
+            Main_Script.s_pause = true;
+            ((Main_Script)(GameObject.Find("_Manager").GetComponent(typeof(Main_Script)))).Affichage_Pause();
+        }
+        else if (button_name == "Button_Resume") {
+            // This restores the speed saved at pause time.
+            Time.timeScale = Main_Script.s_vitesse;
+            Main_Script.s_pause = false;
+        }
+        else if (button_name == "Button_Main_Menu") {
+            // Time.timeScale is global and survives a level load, so it is
+            // reset here or the menu would stay frozen at 0.
+            Time.timeScale = 1.0f;
+            Application.LoadLevel(1);
         }
     }
     
