@@ -18,7 +18,6 @@ public class GUI_Barre_Vitesse : MonoBehaviour {
 
     // Update is called once per frame
     public virtual void Update() {
-        bool v_is_active = true;
         // Only a single-finger touch is handled; with two or more fingers down, no button reacts.
         if(Input.touchCount == 1) {
             this.pr_touch = Input.GetTouch(0);
@@ -27,7 +26,7 @@ public class GUI_Barre_Vitesse : MonoBehaviour {
             if(this.pr_touch.phase == TouchPhase.Ended && this.pr_touch.tapCount == 1) {
                 // A disabled texture still has a screen rect, so the enabled check keeps hidden
                 // buttons from reacting.
-                if((this.guiTexture.GetScreenRect().Contains(this.pr_touch.position)) && ((this.guiTexture.enabled) == v_is_active)) {
+                if(this.guiTexture.GetScreenRect().Contains(this.pr_touch.position) && this.guiTexture.enabled) {
                     Gestion_Bouton_Vitesse();
                 }
             }

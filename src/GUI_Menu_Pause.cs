@@ -13,12 +13,11 @@ public class GUI_Menu_Pause : MonoBehaviour {
 
     // Update is called once per frame
     public virtual void Update() {
-        bool v_is_active = true;
         // Same single-tap release test as the speed bar.
         if(Input.touchCount == 1) {
             this.pr_touch = Input.GetTouch(0);
             if(this.pr_touch.phase == TouchPhase.Ended && this.pr_touch.tapCount == 1) {
-                if((this.guiTexture.GetScreenRect().Contains(this.pr_touch.position)) && ((this.guiTexture.enabled) == v_is_active)) {
+                if(this.guiTexture.GetScreenRect().Contains(this.pr_touch.position) && this.guiTexture.enabled) {
                     Gestion_Bouton_Pause();
                 }
             }

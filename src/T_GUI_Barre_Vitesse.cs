@@ -24,7 +24,6 @@ public class T_GUI_Barre_Vitesse : MonoBehaviour
     
     public virtual void Update()
     {
-        System.Boolean expected_enabled = true;
         // Only a single-finger touch is considered. Any touch while two or more fingers are down
         // is ignored.
         if (Input.touchCount == 1) {
@@ -32,16 +31,14 @@ public class T_GUI_Barre_Vitesse : MonoBehaviour
             // The action fires when the finger lifts, and only on a single tap. A double tap gives
             // tapCount 2 and does nothing.
             if (pr_touch.phase == TouchPhase.Ended && pr_touch.tapCount == 1) {
-                {
-                    // GetScreenRect and the touch position are both in screen pixels, so they can
-                    // be compared directly.
-                    System.Boolean touch_inside = ((Rect)guiTexture.GetScreenRect()).Contains(pr_touch.position);
-                    // A hidden button (guiTexture disabled) still receives Update calls, so this
-                    // check stops taps on an invisible button.
-                    System.Boolean button_enabled = this.guiTexture.enabled == expected_enabled;
-                    if (touch_inside && button_enabled) {
-                        Gestion_Bouton_Vitesse();
-                    }
+                // GetScreenRect and the touch position are both in screen pixels, so they can
+                // be compared directly.
+                bool touch_inside = guiTexture.GetScreenRect().Contains(pr_touch.position);
+                // A hidden button (guiTexture disabled) still receives Update calls, so this
+                // check stops taps on an invisible button.
+                bool button_enabled = this.guiTexture.enabled;
+                if (touch_inside && button_enabled) {
+                    Gestion_Bouton_Vitesse();
                 }
             }
         }

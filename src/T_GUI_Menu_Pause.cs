@@ -14,16 +14,13 @@ public class T_GUI_Menu_Pause : MonoBehaviour
     
     public virtual void Update()
     {
-        System.Boolean expected_enabled = true;
         if (Input.touchCount == 1) {
             pr_touch = Input.GetTouch(0);
             if (pr_touch.phase == TouchPhase.Ended && pr_touch.tapCount == 1) {
-                {
-                    System.Boolean touch_inside = ((Rect)guiTexture.GetScreenRect()).Contains(pr_touch.position);
-                    System.Boolean button_enabled = this.guiTexture.enabled == expected_enabled;
-                    if (touch_inside && button_enabled) {
-                        Gestion_Bouton_Pause();
-                    }
+                bool touch_inside = guiTexture.GetScreenRect().Contains(pr_touch.position);
+                bool button_enabled = this.guiTexture.enabled;
+                if (touch_inside && button_enabled) {
+                    Gestion_Bouton_Pause();
                 }
             }
         }
