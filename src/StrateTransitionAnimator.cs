@@ -10,18 +10,18 @@ public class StrateTransitionAnimator : MonoBehaviour {
     /// 0 idle, 1 asks for the animation to play, 2 tells the manager it has finished; the manager
     /// sets 1 through Set_Etat_Transition.
     /// </summary>
-    private int pu_etat_transition;
+    private int pr_etat_transition;
 
     public virtual int Get_Etat_Transition() {
-        return this.pu_etat_transition;
+        return this.pr_etat_transition;
     }
 
-    public virtual void Set_Etat_Transition(int p_param) {
-        this.pu_etat_transition = p_param;
+    public virtual void Set_Etat_Transition(int p_etat_transition) {
+        this.pr_etat_transition = p_etat_transition;
     }
 
     public virtual void Start() {
-        this.pu_etat_transition = 0;
+        this.pr_etat_transition = 0;
         StartCoroutine(this.Gestion_Strate());
     }
 
@@ -31,7 +31,7 @@ public class StrateTransitionAnimator : MonoBehaviour {
         while(Main_Script.s_partie.Get_Etat_Partie()) {
             // The state is set to 2 at the end of the animation, so it plays once per request of
             // 1.
-            while(this.pu_etat_transition == 1)
+            while(this.pr_etat_transition == 1)
                 yield return this.StartCoroutine(Animation_Transition_Strate());
             yield return null;
         }
@@ -87,6 +87,6 @@ public class StrateTransitionAnimator : MonoBehaviour {
         }
 
         //rappel du script/manager pour démarrer la transition des arènes
-        this.pu_etat_transition = 2;
+        this.pr_etat_transition = 2;
     }
 }
