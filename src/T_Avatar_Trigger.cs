@@ -5,9 +5,6 @@ public class T_Avatar_Trigger : MonoBehaviour
 {
     public GameObject pu_manager;
     
-    public T_Avatar_Trigger() {
-    }
-    
     public virtual void OnTriggerStay(Collider other)
     {
         // The tag picks which influence routine runs. The collider's name must parse as an integer

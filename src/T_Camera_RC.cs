@@ -7,9 +7,6 @@ public class T_Camera_RC : MonoBehaviour
     [System.NonSerialized]
     public static bool s_move_allowed;
     
-    public T_Camera_RC() {
-    }
-    
     public virtual void Update()
     {
         // The flag is static, so one setting enables or stops cursor movement for every camera
@@ -28,8 +25,5 @@ public class T_Camera_RC : MonoBehaviour
     
     public virtual void Main()
     {
-    }
-    
-    static T_Camera_RC() {
     }
 }

@@ -19,9 +19,6 @@ public class T_GUI_Barre_Vitesse : MonoBehaviour
     int pr_vitesse_jeu = 3;
     Touch pr_touch;
     
-    public T_GUI_Barre_Vitesse() {
-    }
-    
     public virtual void Update()
     {
         // Only a single-finger touch is considered. Any touch while two or more fingers are down

@@ -9,9 +9,6 @@ public class T_GUI_Menu_Pause : MonoBehaviour
     public Texture g_texture_bouton_Off_wbg;
     Touch pr_touch;
     
-    public T_GUI_Menu_Pause() {
-    }
-    
     public virtual void Update()
     {
         if (Input.touchCount == 1) {
